@@ -8,7 +8,6 @@ public class Boing : MonoBehaviour
 
     private void OnCollisionEnter(Collision collision)
     {
-        // Plays the AudioSource on this object, not the boingSound field.
-        GetComponent<AudioSource>().Play();
+        boingSound.Play();
     }
 }

@@ -62,12 +62,8 @@ public class BossAI : MonoBehaviour
         //if the player looks at the boss (cene 1)
         if (Physics.Raycast(ray, out RaycastHit hitinfo, 80, LayerMask.GetMask("Boss")))
         {
-            // Aiming at the boss counts only with the merged beam on, yet hovered stays true while
-            // the ray still hits.
-            if(GunController.MergedBeamActive)
-            {
-                hovered = true; //start to count how much damage the boss has gotten
-            }
+            // Aiming at the boss counts only while the merged beam is on.
+            hovered = GunController.MergedBeamActive; //start to count how much damage the boss has gotten
         }
         else hovered = false;
 

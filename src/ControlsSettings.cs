@@ -4,11 +4,12 @@ using UnityEngine.UI;
 public class ControlsSettings : MonoBehaviour
 {
     public Slider masterSlider;
-    public static float MouseSens;
+    public static float MouseSens = MouseLook.mouseXSensitivity;
 
     void Start()
     {
         LoadSensitivity();
+        masterSlider.onValueChanged.AddListener(ChangeSensitivity);
     }
 
     /// <summary>
@@ -24,7 +25,7 @@ public class ControlsSettings : MonoBehaviour
 
     void LoadSensitivity()
     {
-        // MouseSens is static, so it starts at 0 each run unless set elsewhere.
+        // MouseSens is static, so it starts at MouseLook's default and keeps the choice for the run.
         masterSlider.value = MouseSens;
         MouseLook.mouseXSensitivity = MouseSens;
         MouseLook.mouseYSensitivity = MouseSens;

@@ -75,6 +75,7 @@ public class DialogueSystem : MonoBehaviour
 
     public void EndDialogue()
     {
+        dialogueActive = false;
         dialoguePanel.SetActive(false);
         audioSource.Stop();
     }

@@ -179,6 +179,8 @@ public class GunController : MonoBehaviour
             SlowBeamActive = false;
         else if (gunMode == GunMode.Speedup)
             SpeedBeamActive = false;
+        else
+            MergedBeamActive = false;
 
         beamActive = false;
         beam.SetActive(false);
