@@ -31,22 +31,23 @@ public static class Program
     public static void Step(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        int frames = words.Length > 0 && int.TryParse(words[0], out int count) ? count : 1;
-        if (frames != 1 || words.FirstOrDefault() == "1")
+        int frames = 1;
+        if (words.Length > 0 && int.TryParse(words[0], out int count))
+        {
+            frames = count;
             words = words.Skip(1).ToArray();
+        }
         string scroll = Value(words, "scroll=") ?? "0";
         string[] mouse = (Value(words, "mouse=") ?? "0,0").Split(',');
         foreach (KeyCode key in Enum.GetValues<KeyCode>())
             Input.SetKey(key, words.Contains(key.ToString()));
+        Input.SetAxis("Mouse ScrollWheel", float.Parse(scroll));
+        Input.SetAxis("Mouse X", float.Parse(mouse[0]));
+        Input.SetAxis("Mouse Y", float.Parse(mouse[1]));
         if (words.Length > 1)
             Command(words[0], words[1], words.Skip(2).FirstOrDefault());
         for (int i = 0; i < frames && !quit; i++)
-        {
-            Input.SetAxis("Mouse ScrollWheel", float.Parse(scroll));
-            Input.SetAxis("Mouse X", float.Parse(mouse[0]));
-            Input.SetAxis("Mouse Y", float.Parse(mouse[1]));
             Engine.Frame(0.02f);
-        }
     }
 
     static string Value(string[] words, string prefix) =>

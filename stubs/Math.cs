@@ -30,7 +30,7 @@ namespace UnityEngine
         }
 
         public static Vector3 up => new Vector3(0, 1, 0);
-        public float this[int axis] => axis == 0 ? x : axis == 1 ? y : z;
+        internal float this[int axis] => axis == 0 ? x : axis == 1 ? y : z;
         public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
         public Vector3 normalized => magnitude > 0 ? this * (1 / magnitude) : this;
 

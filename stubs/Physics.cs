@@ -64,7 +64,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
+        internal float distance;
     }
 
     /// <summary>
