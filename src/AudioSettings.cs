@@ -26,10 +26,12 @@ public class AudioSettings : MonoBehaviour
         // Keys are the field names. -10 is used when nothing has been saved.
         MusicVolume = PlayerPrefs.GetFloat(nameof(MusicVolume), -10);
         SfxVolume = PlayerPrefs.GetFloat(nameof(SfxVolume), -10);
-        // Sliders are set before listeners are added, so loading does not write to the mixer or
-        // re-save.
+        // Sliders are set before listeners are added, so loading does not re-save; the mixer is
+        // set here.
         musicVolumeSlider.value = MusicVolume;
         sfxVolumeSlider.value = SfxVolume;
+        mixer.SetFloat("Music", MusicVolume);
+        mixer.SetFloat("Sound", SfxVolume);
     }
 
     private void ChangeMusicVolume(float value)

@@ -147,10 +147,13 @@ public class BossAI : MonoBehaviour
 
     public void Restart()
     {
+        // timeScale persists across scene loads, so the lose or win freeze is undone first.
+        Time.timeScale = 1;
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
     public void BackToMenu()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("MainMenu");
     }
 }

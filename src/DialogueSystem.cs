@@ -70,6 +70,8 @@ public class DialogueSystem : MonoBehaviour
         }
 
         string sentence = sentences.Dequeue();
+        // The sentence still being typed stops, so two never mix.
+        StopAllCoroutines();
         StartCoroutine(TypeSentence(sentence));
     }
 

@@ -19,7 +19,7 @@ public class FanSpin : MonoBehaviour, ISpeedChangeable
     /// Spins about local Z by speed × multiplier degrees per second. ChangeSpeed replaces speed
     /// outright.
     /// </summary>
-    void Update()
+    void FixedUpdate()
     {
         rb.MoveRotation(rb.rotation * Quaternion.Euler(0, 0, speed * speedMultiplier * Time.deltaTime));
     }

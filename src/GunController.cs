@@ -192,14 +192,14 @@ public class GunController : MonoBehaviour
         {
             // Scroll up raises power only while the speed beam alone is out. Scroll down lowers it
             // only while the slow beam alone is out.
-            if (Input.GetAxis("Mouse ScrollWheel") > 0f && !SlowBeamActive && SpeedBeamActive)
+            if (Input.GetAxis("Mouse ScrollWheel") > 0f && !SlowBeamActive && SpeedBeamActive && beamActive)
             {
                 BeamPower += 3;
                 // Steps by 3 per frame and clamps, e.g. 254 + 3 gives 255.
                 BeamPower = Mathf.Clamp(BeamPower, 0, 255);
                 print(BeamPower);
             }
-            else if (Input.GetAxis("Mouse ScrollWheel") < 0f && SlowBeamActive && !SpeedBeamActive)
+            else if (Input.GetAxis("Mouse ScrollWheel") < 0f && SlowBeamActive && !SpeedBeamActive && beamActive)
             {
                 BeamPower -= 3;
                 BeamPower = Mathf.Clamp(BeamPower, 0, 255);

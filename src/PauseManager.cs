@@ -42,13 +42,16 @@ public class PauseManager : MonoBehaviour
 
     public void Resume()
     {
-        // The button path back to play: sets time running again and hides the panel.
+        // The button path back to play: sets time running again, hides the panel and locks the
+        // cursor, as the key does.
         Time.timeScale = 1;
         pausePanel.SetActive(false);
+        Cursor.lockState = CursorLockMode.Locked;
     }
 
     public void Quit()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("MainMenu");
     }
 }

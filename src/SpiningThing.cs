@@ -20,7 +20,7 @@ public class SpiningThing : MonoBehaviour, ISpeedChangeable
     /// Rotates about local X in the sign opposite to speed, at speed × multiplier degrees per
     /// second.
     /// </summary>
-    void Update()
+    void FixedUpdate()
     {
         rb.MoveRotation(rb.rotation *
             Quaternion.Euler(-(speed * speedMultiplier * Time.deltaTime), 0.0f, 0.0f));

@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        static readonly List<(MonoBehaviour owner, IEnumerator routine)> routines = new List<(MonoBehaviour, IEnumerator)>();
+        internal static readonly List<(MonoBehaviour owner, IEnumerator routine)> routines = new List<(MonoBehaviour, IEnumerator)>();
         internal static string activeScene, pendingScene;
         internal static bool loading, inFrame;
         // Real seconds since the run began; audio plays by it.
@@ -73,8 +73,11 @@ namespace UnityEngine
 
             foreach (var entry in resuming)
             {
-                // A coroutine stops with its object, and waits while its WaitUntil does not hold.
-                if (!entry.owner.gameObject.activeInHierarchy)
+                // A coroutine stops with its object or when stopped, and waits while its WaitUntil
+                // does not hold.
+                if (!routines.Contains(entry))
+                    continue;
+                else if (!entry.owner.gameObject.activeInHierarchy)
                     routines.Remove(entry);
                 else if (!(entry.routine.Current is WaitUntil wait) || wait.condition())
                     if (!entry.routine.MoveNext())
@@ -174,7 +177,7 @@ namespace UnityEngine
         public static int width = 1920, height = 1080;
         public static bool fullScreen = true;
 
-        public static Resolution currentResolution =>
+        public static Resolution currentResolution =
             new Resolution { width = 1920, height = 1080, refreshRateRatio = new RefreshRate { value = 60 } };
 
         public static void SetResolution(int width, int height, bool fullscreen)

@@ -94,6 +94,7 @@ namespace UnityEngine
 
         public static void print(object message) => Console.WriteLine(message);
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(entry => entry.owner == this);
     }
 
     /// <summary>

@@ -56,7 +56,7 @@ public class BossFightTests : SceneTest
         Assert.False(Find("Boss").activeSelf);
         Assert.Equal((0f, 0f), (tunnel.speed, Time.timeScale));
         Run("click BossAI.BackToMenu");
-        Assert.Equal("MainMenu", ActiveScene);
+        Assert.Equal(("MainMenu", 1f), (ActiveScene, Time.timeScale));
     }
 
     [Fact]

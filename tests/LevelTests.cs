@@ -69,8 +69,9 @@ public class LevelTests : SceneTest
         Run("click PauseManager.Restart");
         Assert.Equal(("LevelBoss", 1f), (ActiveScene, Time.timeScale));
         Assert.False(Find("PausePanel").activeSelf);
+        Run("Escape");
         Run("click PauseManager.Quit");
-        Assert.Equal("MainMenu", ActiveScene);
+        Assert.Equal(("MainMenu", 1f), (ActiveScene, Time.timeScale));
     }
 
     [Fact]
@@ -181,6 +182,11 @@ public class LevelTests : SceneTest
         Run("T");
         Assert.True(Find("DialoguePanel").activeSelf);
         Assert.Equal("H", text.text);
+        // Advancing mid-sentence drops the rest of it.
+        Run("");
+        Run("T");
+        Run("20");
+        Assert.Equal("Take the guns.", text.text);
 
         // The player walking in starts it too.
         Load("LevelBoss");

@@ -37,10 +37,14 @@ public class MenuTests : SceneTest
         Scenes.Mixer.GetFloat("Sound", out float sound);
         Assert.Equal((-20f, -30f), (music, sound));
 
+        // The saved volumes reach the mixer when the settings load.
+        Scenes.Mixer.SetFloat("Music", 0);
         Load("MainMenu");
         Run("show Settings");
         Assert.Equal(-20, Get<Slider>("MusicSlider").value);
         Assert.Equal(-30, Get<Slider>("SfxSlider").value);
+        Scenes.Mixer.GetFloat("Music", out music);
+        Assert.Equal(-20, music);
     }
 
     [Fact]
@@ -82,6 +86,17 @@ public class MenuTests : SceneTest
         Run("show Settings");
         Assert.Equal((1280, 120), (Screen.width, Application.targetFrameRate));
         Assert.Equal(0, Get<TMP_Dropdown>("ResolutionDropdown").value);
+
+        // A display that is not listed takes the first size and the next rate up.
+        GraphicsSettings.CurrentResolution = default;
+        GraphicsSettings.CurrentFps = 0;
+        var display = Screen.currentResolution;
+        Screen.currentResolution = new UnityEngine.Resolution { width = 2560, height = 1440, refreshRateRatio = new RefreshRate { value = 165 } };
+        Load("MainMenu");
+        Run("show Settings");
+        Screen.currentResolution = display;
+        Assert.Equal((1280, 240), (Screen.width, Application.targetFrameRate));
+        Assert.Equal((0, 5), (Get<TMP_Dropdown>("ResolutionDropdown").value, Get<TMP_Dropdown>("FpsDropdown").value));
     }
 
     [Fact]

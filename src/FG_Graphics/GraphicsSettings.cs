@@ -81,6 +81,13 @@ namespace FG_Graphics
                     width = Screen.currentResolution.width,
                     height = Screen.currentResolution.height
                 };
+                // A display size that is not listed gives way to the first listed one, so the
+                // dropdown shows what is applied.
+                if (Array.IndexOf(resolutions, CurrentResolution) < 0)
+                {
+                    CurrentResolution = resolutions[0];
+                    Screen.SetResolution(CurrentResolution.width, CurrentResolution.height, Screen.fullScreen);
+                }
                 resolutionDropdown.value = Array.IndexOf(resolutions, CurrentResolution);
             }
             else
@@ -101,8 +108,10 @@ namespace FG_Graphics
         {
             if(CurrentFps == 0)
             {
-                // The refresh rate is truncated, so 59.94 Hz becomes 59.
+                // The refresh rate is truncated, so 59.94 Hz becomes 59; the first listed rate at
+                // or above it is taken, e.g. 60 for 59 and 240 for 165.
                 int currentRate = (int)Screen.currentResolution.refreshRateRatio.value;
+                currentRate = Array.Find(frameRates, rate => rate >= currentRate);
                 Application.targetFrameRate = currentRate;
                 CurrentFps = currentRate;
                 fpsDropdown.value = Array.IndexOf(frameRates, CurrentFps);
