@@ -84,10 +84,7 @@ namespace FG_Graphics
                 // A display size that is not listed gives way to the first listed one, so the
                 // dropdown shows what is applied.
                 if (Array.IndexOf(resolutions, CurrentResolution) < 0)
-                {
-                    CurrentResolution = resolutions[0];
-                    Screen.SetResolution(CurrentResolution.width, CurrentResolution.height, Screen.fullScreen);
-                }
+                    ChangeResolution(0);
                 resolutionDropdown.value = Array.IndexOf(resolutions, CurrentResolution);
             }
             else
