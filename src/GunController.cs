@@ -52,7 +52,7 @@ public class GunController : MonoBehaviour
         Cursor.lockState = CursorLockMode.Locked;
         ShrinkBeam();
         if (SceneManager.GetActiveScene().name == "BossFight")
-            chargeBar = GameObject.Find("ChargeBar").transform.Find("ChargeBar").GetComponent<Image>(); ;
+            chargeBar = GameObject.Find("ChargeBar").transform.Find("ChargeBar").GetComponent<Image>();
 
     }
 

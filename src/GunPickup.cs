@@ -18,7 +18,7 @@ public class GunPickup : MonoBehaviour
     private void Start()
     {
         // Gives GunController's static bar a target before the gun is picked up.
-        GunController.chargeBar = chargeBar.transform.Find("ChargeBar").GetComponent<Image>(); ;
+        GunController.chargeBar = chargeBar.transform.Find("ChargeBar").GetComponent<Image>();
 
     }
     void Update()
