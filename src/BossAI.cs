@@ -15,7 +15,7 @@ public class BossAI : MonoBehaviour
     public Transform[] pointsToMove;
     public float[] hoverTimes;
     public float maxHealth = 2000f;
-    private float timer2;
+    private float hoveredTime;
     private bool slowdown1;
     private bool slowdown2;
     private bool slowdown3;
@@ -43,7 +43,7 @@ public class BossAI : MonoBehaviour
         if (!hovered)
         {
             //reset timer of the boss lasered thing
-            timer2 = 0;
+            hoveredTime = 0;
 
             //the player keeps not looking at the boss and time passes by
             timer += Time.deltaTime;
@@ -85,9 +85,9 @@ public class BossAI : MonoBehaviour
             health -= 1f;
             //dont lose
             timer = 0f;
-            // In FixedUpdate, Time.deltaTime gives the fixed step, so timer2 grows by real seconds
-            // held on target.
-            timer2 += Time.deltaTime;
+            // In FixedUpdate, Time.deltaTime gives the fixed step, so hoveredTime grows by real
+            // seconds held on target.
+            hoveredTime += Time.deltaTime;
 
             //Scene 1 - 2
 
