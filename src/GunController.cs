@@ -141,12 +141,10 @@ public class GunController : MonoBehaviour
                 SpeedupObject(hit);
         }
 
-        BossAI ai = null;
         // A separate raycast on the Boss layer, independent of beamLayerMask.
-        if (Physics.Raycast(ray, out RaycastHit hit1, beamRange, LayerMask.GetMask("Boss")))
+        if (Physics.Raycast(ray, out RaycastHit bossHit, beamRange, LayerMask.GetMask("Boss")))
         {
-            if (ai == null)
-                ai = hit1.collider.GetComponent<BossAI>();
+            BossAI ai = bossHit.collider.GetComponent<BossAI>();
             ai.hovered = true;
             print("boss hovered");
         }
